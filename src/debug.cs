@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class debug : MonoBehaviour {
+	
+	/// <summary>
+	/// Has no body, so calling it does nothing.
+	/// </summary>
+	public void DebugKey()
+	{
+	}
+}
