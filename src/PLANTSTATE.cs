@@ -1,0 +1,9 @@
+// 畑の状態
+public enum PLANTSTATE
+{
+	NON,
+	PLANT,
+	WATER,
+	SPROUT,
+	HARVEST
+}
