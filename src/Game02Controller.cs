@@ -642,6 +642,7 @@ public class Game02Controller : MonoBehaviour {
             case "ChartboostWall":
                 StartCoroutine(Game02AudioManager.instance.oneshotSEPlay(Game02AudioManager.SETYPE.SE_01));
                 Ad_CBWall.Instance.ShowChart();
+                Input.enabled = true;
                 break;
             default:
                 Input.enabled = true;

@@ -272,6 +272,7 @@ public class Game2Controller : MonoBehaviour {
 		case "Adfurikun":
 		case "Adfurikun2":
 			Game02Controller.Instance.showAdfuriWall();
+			Input.enabled = true;
 			break;
 		default:
 			break;
