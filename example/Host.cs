@@ -53,18 +53,13 @@ public static class Host
 		if (word.Length == 0)
 			return true;
 		GameObject target = word.Length > 1 ? GameObject.Find(word[1]) : null;
-		switch (word[0])
+		if ((word[0] == "click" || word[0] == "pull" || word[0] == "send") && target == null)
 		{
-			case "click":
-			case "pull":
-			case "send":
-				if (target == null)
-				{
-					Console.WriteLine("no active object " + (word.Length > 1 ? word[1] : ""));
-					return true;
-				}
-				break;
+			Console.WriteLine("no active object " + (word.Length > 1 ? word[1] : ""));
+			return true;
 		}
+		if ((word[0] == "pull" || word[0] == "send") && word.Length < 3)
+			word[0] = "help";
 		switch (word[0])
 		{
 			case "click":
@@ -91,7 +86,7 @@ public static class Host
 				Run(double.Parse(word[1], CultureInfo.InvariantCulture));
 				break;
 			case "show":
-				Console.Write(Show(word.Length > 1 ? word[1] : null));
+				Console.Write(Show(word.Length > 1 ? line.Trim().Substring(4).Trim() : null));
 				break;
 			case "quit":
 				return false;

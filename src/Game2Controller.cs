@@ -107,7 +107,7 @@ public class Game2Controller : MonoBehaviour {
 		// hence the *60. The result is elapsed seconds, e.g. 90 minutes after first login gives
 		// 5400.
 		long now = System.DateTime.Now.Ticks/10000000;
-		now -= gl.time_firstlogin *60;
+		now -= (long)gl.time_firstlogin *60;
 		// A clock set back before the first login yields 0 instead of a negative time.
 		if(now < 0) return 0;
 		return (int)now;
