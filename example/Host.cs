@@ -73,7 +73,9 @@ public static class Host
 				target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 				break;
 			case "key":
-				UnityEngine.Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true));
+				KeyCode key;
+				if (word.Length > 1 && Enum.TryParse(word[1], true, out key))
+					UnityEngine.Input.Press(key);
 				break;
 			case "pause":
 			case "resume":

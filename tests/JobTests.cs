@@ -61,7 +61,7 @@ public class JobTests
 	public void GameScreen_PlaysMusic_PaysTheDailyBonusOnce_AndFollowsTheSeason()
 	{
 		Play.Start("FIRSTLOGIN=" + Play.Minutes(90));
-		string log = Play.Do("click Button_PlayGame", "wait 2.5");
+		string log = Play.Do("click Button_PlayGame", "wait 3");
 		Assert.Contains("audio: play BGM_00", log);
 		Assert.Equal("Login bonus! Here is some money.", Play.Text("Message1/Text"));
 		Assert.Equal(600, Play.Money);

@@ -28,11 +28,6 @@ namespace UnityEngine
 		{
 			return owner.GetComponentsInChildren<T>();
 		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, value, options);
-		}
 	}
 
 	public class Behaviour : Component
@@ -91,8 +86,6 @@ namespace UnityEngine
 			get { return Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
 			set { eulerAngles = value.eulerAngles; }
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform parent
 		{

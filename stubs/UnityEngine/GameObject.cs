@@ -24,10 +24,6 @@ namespace UnityEngine
 			Engine.roots.Add(this);
 		}
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public Transform transform { get { return transform_; } }
 
 		internal bool inScene
@@ -94,11 +90,6 @@ namespace UnityEngine
 					list.Add(c as T);
 			foreach (Transform child in go.transform_.children.ToArray())
 				Collect(child.gameObject, list);
-		}
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, object value)

@@ -150,8 +150,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		static string path;
 
-		public static string FilePath { get { return path; } }
-
 		/// <summary>
 		/// Reads the given file, or starts empty when there is none.
 		/// </summary>
