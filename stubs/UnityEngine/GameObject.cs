@@ -57,9 +57,7 @@ namespace UnityEngine
 		{
 			T c = (T)System.Activator.CreateInstance(typeof(T), true);
 			Attach(c);
-			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null && !Engine.loading && inScene && activeInHierarchy)
-				Engine.Awake(mb);
+			Engine.AwakeTree(this);
 			return c;
 		}
 
