@@ -74,7 +74,7 @@ public class PartController : LoadResources {
 			gameObject.SendMessage("ChangeTitle", SendMessageOptions.DontRequireReceiver);
 			break;
 		case Part.Tutorial:
-			gameObject.SendMessage("ChangeTutorial", SendMessageOptions.DontRequireReceiver);
+			gameObject.SendMessage("ChangeTutiroal", SendMessageOptions.DontRequireReceiver);
 			break;
 		case Part.PictorialBook:
 			gameObject.SendMessage("ChangePictorialBook", SendMessageOptions.DontRequireReceiver);
