@@ -48,10 +48,7 @@ namespace UnityEngine
 		public static void EndLoad()
 		{
 			loading = false;
-			List<MonoBehaviour> all = new List<MonoBehaviour>();
-			foreach (GameObject root in Roots)
-				all.AddRange(root.GetComponentsInChildren<MonoBehaviour>());
-			foreach (MonoBehaviour mb in all.OrderBy(m => m.order))
+			foreach (MonoBehaviour mb in Behaviours().OrderBy(m => m.order))
 				if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy)
 					Awake(mb);
 		}
@@ -82,9 +79,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = deltaTime;
 			Input.BeginFrame();
-			List<MonoBehaviour> live = new List<MonoBehaviour>();
-			foreach (GameObject root in Roots)
-				live.AddRange(root.GetComponentsInChildren<MonoBehaviour>());
+			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour mb in live)
 				if (!mb.started && Running(mb))
 				{
@@ -126,9 +121,19 @@ namespace UnityEngine
 		/// </summary>
 		public static void Pause(bool paused)
 		{
+			foreach (MonoBehaviour mb in Behaviours())
+				Call(mb, "OnApplicationPause", paused);
+		}
+
+		/// <summary>
+		/// The active MonoBehaviours of the active scene.
+		/// </summary>
+		static List<MonoBehaviour> Behaviours()
+		{
+			List<MonoBehaviour> all = new List<MonoBehaviour>();
 			foreach (GameObject root in Roots)
-				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>())
-					Call(mb, "OnApplicationPause", paused);
+				all.AddRange(root.GetComponentsInChildren<MonoBehaviour>());
+			return all;
 		}
 
 		static void DestroyNow(Object obj)
