@@ -174,10 +174,10 @@ public class FieldController : MonoBehaviour
                     // in seconds. With time_wet = 5 and watering 200 seconds ago, 300 - 200 = 100
                     // seconds of wetness remain.
                     time_wetcount = gl.time_wet * 60 - (gc.getTime() - time_addwater);
-                    // Comparing against 1 rather than 0 treats the last second as already dry, so
-                    // a plot restored at that edge goes straight to harvest instead of showing a
-                    // wet effect that ends at once.
-                    if (time_wetcount <= 1)
+                    // As in Update, harvest comes once gl.time_needsprout minutes have passed since
+                    // the last watering. Comparing against 1 rather than 0 treats the last second as
+                    // already passed, so a plot restored at that edge goes straight to harvest.
+                    if (gl.time_needsprout * 60 - (gc.getTime() - time_addwater) <= 1)
                     {
                         time_addwater = 0;
                         state = PLANTSTATE.HARVEST;
@@ -229,7 +229,7 @@ public class FieldController : MonoBehaviour
                     if (needwater <= 0)
                     {
                         time_wetcount = gl.time_wet * 60 - (gc.getTime() - time_addwater);
-                        if (time_wetcount <= 1)
+                        if (gl.time_needsprout * 60 - (gc.getTime() - time_addwater) <= 1)
                         {
                             state = PLANTSTATE.HARVEST;
                             StartCoroutine("canHarvestEffect");

@@ -115,8 +115,9 @@ public class JobTests
 	[Fact]
 	public void Watering_WaitsForDrySoil_AndSproutsAfterTheLastWatering()
 	{
-		// Field1 was watered once about two minutes ago, Field2 ten minutes ago.
-		Play.ToGame(Play.Played(60) + Plot("Field1", -1, 3, 0, 3480) + Plot("Field2", -1, 3, 0, 3000));
+		// Field1 was watered once about two minutes ago, Field2 ten minutes ago; Field5 sprouted and
+		// was last watered about eight minutes ago, so it is dry but not yet ready.
+		Play.ToGame(Play.Played(60) + Plot("Field1", -1, 3, 0, 3480) + Plot("Field2", -1, 3, 0, 3000) + Plot("Field5", 50, 0, 0, 3150));
 		Assert.True(Play.Shown("Field1/wet"));
 		Assert.False(Play.Shown("Field2/wet"));
 
@@ -125,6 +126,7 @@ public class JobTests
 		Assert.Equal(3, PlayerPrefs.GetInt("Field1NEEDWATER"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Field2NEEDWATER"));
 		Assert.True(PlayerPrefs.GetInt("Field2TIMESPROUT") >= 0);
+		Assert.False(Play.Get<BoxCollider>("Field5/target").enabled);
 
 		string log = Play.Do("click Button_tane_n", "click Field3", "wait 1", "click Button_water_r", "click Field3", "wait 1");
 		Assert.Contains("audio: play SE_06", log);
