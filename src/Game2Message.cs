@@ -36,7 +36,7 @@ public class Game2Message : MonoBehaviour {
 	[SerializeField]
 	private int countnow;
 	/// <summary>
-	/// This counts the times SetMessage2 forced input on, so each close can turn it back off once.
+	/// This counts the times SetMessage2 forced input on, so the last close can turn it back off.
 	/// </summary>
 	private int _inputCount;
 	
@@ -151,9 +151,10 @@ public class Game2Message : MonoBehaviour {
 			countnow = 1;
 			countwaite = 0;
 		}
-		// Input disabled by a caller is restored when a dialog that forced input on is closed.
-		if(_inputCount > 0){
-			_inputCount--;
+		// Input disabled by a caller is restored once every queued dialog has been closed, so a
+		// dialog that forced input on can still be answered when another one is closed first.
+		if(_inputCount > 0 && countwaite == 0){
+			_inputCount = 0;
 			Input.enabled = false;
 		}
 	}

@@ -146,8 +146,11 @@ public class JobTests
 		Play.Do("wait 0.5");
 		Assert.True(Play.Get<BoxCollider>("Field1/target").enabled);
 
-		string log = Play.Do("pull Field1/target 150", "wait 1");
+		// A message still open when the carrot comes out is closed first; the new find can then be
+		// answered.
+		string log = Play.Do("click Button_water_n", "click Field2", "pull Field1/target 150", "wait 1", "click Message1/OK");
 		Assert.Contains("audio: play SE_03", log);
+		Assert.Contains("audio: play SE_01", Play.Do("click Button_tane_n"));
 		Assert.Equal("Purple Carrot", Play.Text("Message2/Name"));
 		Assert.Equal("An old purple kind.", Play.Text("Message2/Text"));
 		Assert.Equal("new_ninjin_08", Play.Get<UISprite>("Message2/Picture").spriteName);
