@@ -104,8 +104,10 @@ public class PartController : LoadResources {
 			// A cache hit is found by comparing the object's name with the part's path string. A
 			// hit leaves the slot order unchanged.
 			if (obj != null && obj.name == _partPath[nextPart]) {
-				objectQueue[0].SetActive(false);
-				objectQueue[1].SetActive(false);
+				if (objectQueue[0])
+					objectQueue[0].SetActive(false);
+				if (objectQueue[1])
+					objectQueue[1].SetActive(false);
 				obj.SetActive(true);
 				return obj;
 			}

@@ -15,6 +15,9 @@ public class JobTests
 		foreach (string button in new[] { "Button_PlayGame", "Button_Tutorial", "Button_PictorialBook", "ChartboostWall" })
 			Assert.True(Play.Shown("Game02Title/" + button));
 		Assert.True(Play.Shown("zukan_new"));
+		// The title asked for again while no earlier part is kept stays up.
+		Play.Do("send GameController ChangeTitle");
+		Assert.True(Play.Shown("Game02Title/Button_PlayGame"));
 
 		Play.Start("GETTARGET1=2");
 		Assert.False(Play.Shown("zukan_new"));
