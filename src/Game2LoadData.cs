@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class Game2LoadData : MonoBehaviour {
 
@@ -166,47 +167,47 @@ public class Game2LoadData : MonoBehaviour {
 			comments[i] = Game02Controller.Instance._carrotState[i].comment;
 
 			price[i] = int.Parse(data[cutnum++]);
-			resist[i] = float.Parse(data[cutnum++]);
+			resist[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 
-			spring_spring[i] = float.Parse(data[cutnum++]);
-			spring_summer[i] = float.Parse(data[cutnum++]);
-			spring_fall[i] = float.Parse(data[cutnum++]);
-			spring_winter[i] = float.Parse(data[cutnum++]);
+			spring_spring[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			spring_summer[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			spring_fall[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			spring_winter[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
-			summer_spring[i] = float.Parse(data[cutnum++]);
-			summer_summer[i] = float.Parse(data[cutnum++]);
-			summer_fall[i] = float.Parse(data[cutnum++]);
-			summer_winter[i] = float.Parse(data[cutnum++]);
+			summer_spring[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			summer_summer[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			summer_fall[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			summer_winter[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
-			fall_spring[i] = float.Parse(data[cutnum++]);
-			fall_summer[i] = float.Parse(data[cutnum++]);
-			fall_fall[i] = float.Parse(data[cutnum++]);
-			fall_winter[i] = float.Parse(data[cutnum++]);
+			fall_spring[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			fall_summer[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			fall_fall[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			fall_winter[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
-			winter_spring[i] = float.Parse(data[cutnum++]);
-			winter_summer[i] = float.Parse(data[cutnum++]);
-			winter_fall[i] = float.Parse(data[cutnum++]);
-			winter_winter[i] = float.Parse(data[cutnum++]);
+			winter_spring[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			winter_summer[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			winter_fall[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			winter_winter[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
-			spring_spring2[i] = float.Parse(data[cutnum++]);
-			spring_summer2[i] = float.Parse(data[cutnum++]);
-			spring_fall2[i] = float.Parse(data[cutnum++]);
-			spring_winter2[i] = float.Parse(data[cutnum++]);
+			spring_spring2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			spring_summer2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			spring_fall2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			spring_winter2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
-			summer_spring2[i] = float.Parse(data[cutnum++]);
-			summer_summer2[i] = float.Parse(data[cutnum++]);
-			summer_fall2[i] = float.Parse(data[cutnum++]);
-			summer_winter2[i] = float.Parse(data[cutnum++]);
+			summer_spring2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			summer_summer2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			summer_fall2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			summer_winter2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
-			fall_spring2[i] = float.Parse(data[cutnum++]);
-			fall_summer2[i] = float.Parse(data[cutnum++]);
-			fall_fall2[i] = float.Parse(data[cutnum++]);
-			fall_winter2[i] = float.Parse(data[cutnum++]);
+			fall_spring2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			fall_summer2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			fall_fall2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			fall_winter2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
-			winter_spring2[i] = float.Parse(data[cutnum++]);
-			winter_summer2[i] = float.Parse(data[cutnum++]);
-			winter_fall2[i] = float.Parse(data[cutnum++]);
-			winter_winter2[i] = float.Parse(data[cutnum++]);
+			winter_spring2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			winter_summer2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			winter_fall2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
+			winter_winter2[i] = float.Parse(data[cutnum++], CultureInfo.InvariantCulture);
 			
 			//取得状態をロード
 			if(PlayerPrefs.HasKey(key_get + id[i])){

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -12,7 +13,11 @@ public class RuleTests
 	[Fact]
 	public void CarrotDraw_TakesTheTableOfBothSeasons_TheRareTables_AndTheTimeOut()
 	{
+		// The table is read the same on a device that writes decimals with a comma.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Play.ToGame(Play.Played());
+		CultureInfo.CurrentCulture = culture;
 		Game2LoadData gl = Play.Get<Game2LoadData>("Game02Stage");
 		foreach (FieldInfo table in typeof(Game2LoadData).GetFields().Where(f => f.Name.Contains("_") && f.FieldType == typeof(float[])))
 			if (!table.Name.StartsWith("price"))
