@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using System.Collections.Generic;
 
 
 #pragma warning disable 0168
@@ -39,9 +38,6 @@ public class Game02Controller : MonoBehaviour {
 
     [SerializeField]
     private bool adfurikun = true;
-	
-	private static Dictionary<String, int> bn;
-	private static Dictionary<String, int> bo;
 
     private static Game02Controller instance_ = null;
     public static Game02Controller Instance {

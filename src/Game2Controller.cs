@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 public class Game2Controller : MonoBehaviour {
 
@@ -53,8 +52,6 @@ public class Game2Controller : MonoBehaviour {
 	[SerializeField]
 	private GameObject go_newninjin;
 
-	static Dictionary<string, int> bp;
-	
 	//初期化
 	void Start() {
 		//季節を初期化
