@@ -120,7 +120,7 @@ public class Game2LoadData : MonoBehaviour {
 			if(score != null) score.changeShowMonney(monney);
 			
 		}else{
-			monney = (decimal)price_firstMoney;
+			monney = price_firstMoney;
 			if(score != null) score.changeShowMonney(monney);
 		}
 		//時刻
@@ -228,7 +228,7 @@ public class Game2LoadData : MonoBehaviour {
 
 		// A balance of zero triggers a reload from storage first, in case Start has not set it
 		// yet.
-		if(monney == new decimal(0)){
+		if(monney == decimal.Zero){
 			string loadMonney = PlayerPrefs.GetString(key_monney);
 			if(loadMonney == null || loadMonney.Length == 0) {
 				loadMonney = "0";
@@ -239,8 +239,8 @@ public class Game2LoadData : MonoBehaviour {
 		//正の場合
 		if(n > 0){
 			//オーバーフロー対策
-			if(monney > new decimal(-1,-1,-1,false,0) - n){
-				monney = new decimal(-1,-1,-1,false,0);
+			if(monney > decimal.MaxValue - n){
+				monney = decimal.MaxValue;
 			}else{
 				monney = monney +n;
 			}
@@ -266,22 +266,22 @@ public class Game2LoadData : MonoBehaviour {
 	}
 	//最終ログイン時刻の登録
 	public void setLastLogin(){
-		int ijyou = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
-		PlayerPrefs.SetInt(key_lastlogin, ijyou);
+		int today = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
+		PlayerPrefs.SetInt(key_lastlogin, today);
 	}
 	//最終ログイン日時の確認
 	public bool checkLastLogin(){
 		lastlogin = PlayerPrefs.GetInt(key_lastlogin);
-		int ijyou = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
+		int today = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
 		//もし最終ログインの記録でなかったらfalseを返す
-		if(ijyou != lastlogin) return false;
+		if(today != lastlogin) return false;
 		return true;
 	}
 
 	//最終ログイン日時を保存
 	public void saveLastLogin(){
-		int ijyou = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
-		PlayerPrefs.SetInt(key_lastlogin, ijyou);
+		int today = int.Parse(System.DateTime.Now.ToString("yyyyMMdd"));
+		PlayerPrefs.SetInt(key_lastlogin, today);
 	}
 
 	//ターゲットをランダム変数を使用して生成
