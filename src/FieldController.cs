@@ -1039,7 +1039,7 @@ public class FieldController : MonoBehaviour
         h_to = 978;
         // The second step's start is moved to where the first step was set to end, so no time is
         // left between them.
-        start_time += (long)(time_tween * 10000000f);
+        start_time += (long)(time_tween * System.TimeSpan.TicksPerSecond);
         time_tween = 0.1f;
         while (true)
         {

@@ -100,10 +100,10 @@ public class Game2Controller : MonoBehaviour {
 		// Zero means the first-login time has not been loaded yet. Elapsed time then counts as 0
 		// rather than as seconds since year 1.
 		if(gl.time_firstlogin == 0) return 0;
-		// Ticks divided by 10,000,000 gives seconds, while time_firstlogin is stored in minutes,
+		// Ticks divided by TicksPerSecond gives seconds, while time_firstlogin is stored in minutes,
 		// hence the *60. The result is elapsed seconds, e.g. 90 minutes after first login gives
 		// 5400.
-		long now = System.DateTime.Now.Ticks/10000000;
+		long now = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
 		now -= (long)gl.time_firstlogin *60;
 		// A clock set back before the first login yields 0 instead of a negative time.
 		if(now < 0) return 0;

@@ -103,7 +103,7 @@ public class Game2LoadData : MonoBehaviour {
 		// later than today means the clock went backwards, and the season clock restarts from now.
 		if(getLastlogin() > int.Parse(System.DateTime.Now.ToString("yyyyMMdd"))){
 			//初回ログイン時刻の修正
-			time_firstlogin = (int)(System.DateTime.Now.Ticks/10000000/60);
+			time_firstlogin = (int)(System.DateTime.Now.Ticks/System.TimeSpan.TicksPerMinute);
 			PlayerPrefs.SetInt(key_firstlogin, time_firstlogin);
 			setLastLogin();
 			PlayerPrefs.Save();
@@ -127,7 +127,7 @@ public class Game2LoadData : MonoBehaviour {
 		time_firstlogin = PlayerPrefs.GetInt(key_firstlogin);
 		//初めて遊ぶならば時間を登録
 		if(time_firstlogin <= 0){
-			time_firstlogin = (int)(System.DateTime.Now.Ticks/10000000/60);
+			time_firstlogin = (int)(System.DateTime.Now.Ticks/System.TimeSpan.TicksPerMinute);
 			PlayerPrefs.SetInt(key_firstlogin, time_firstlogin);
 		}
 
