@@ -62,8 +62,7 @@ public class Game02Controller : MonoBehaviour {
 			// Row 0 of the CSV is skipped as a header, so carrot i reads data row i + 1. Only the
 			// first column is used, as the name. Rows beyond _carrotState are ignored.
 			string[] splitstr = spline [i + 1].Split(',');
-			int l = 0;
-			_carrotState[i].name = splitstr[l++];
+			_carrotState[i].name = splitstr[0];
 		}
 	}
 	//現状の状況に変更
@@ -382,9 +381,8 @@ public class Game02Controller : MonoBehaviour {
 				//合計値設定
 				pictorial.transform.Find("total").gameObject.SetActive(false);
 
-				UILabel _label;
-				_label = pictorial.transform.Find("Name").gameObject.transform.GetComponent<UILabel>();
-				_label.text = "???";
+				UILabel label = pictorial.transform.Find("Name").gameObject.transform.GetComponent<UILabel>();
+				label.text = "???";
 			}
 			else if( _carrotState[i].flagnum_get == 1 ){
 				//取得しているので通常表示に
@@ -399,13 +397,12 @@ public class Game02Controller : MonoBehaviour {
 				//影キャラクターを消す
 				pictorial.transform.Find("Chara_Shadow").gameObject.SetActive(false);
 				
-				UILabel _label;
-				_label = pictorial.transform.Find("Name").gameObject.transform.GetComponent<UILabel>();
-				_label.text = _carrotState[i].name;
-				_label = pictorial.transform.Find("text").gameObject.transform.GetComponent<UILabel>();
-				_label.text = _carrotState[i].comment;
-				_label = pictorial.transform.Find("total").gameObject.transform.GetComponent<UILabel>();
-				_label.text = getTotalTarget(i);
+				UILabel label = pictorial.transform.Find("Name").gameObject.transform.GetComponent<UILabel>();
+				label.text = _carrotState[i].name;
+				label = pictorial.transform.Find("text").gameObject.transform.GetComponent<UILabel>();
+				label.text = _carrotState[i].comment;
+				label = pictorial.transform.Find("total").gameObject.transform.GetComponent<UILabel>();
+				label.text = getTotalTarget(i);
 			}
 			else{
 				//取得しているので通常表示に
@@ -415,13 +412,12 @@ public class Game02Controller : MonoBehaviour {
 				//影キャラクターを消す
 				pictorial.transform.Find("Chara_Shadow").gameObject.SetActive(false);
 
-				UILabel _label;
-				_label = pictorial.transform.Find("Name").gameObject.transform.GetComponent<UILabel>();
-				_label.text = _carrotState[i].name;
-				_label = pictorial.transform.Find("text").gameObject.transform.GetComponent<UILabel>();
-				_label.text = _carrotState[i].comment;
-				_label = pictorial.transform.Find("total").gameObject.transform.GetComponent<UILabel>();
-				_label.text = getTotalTarget(i);
+				UILabel label = pictorial.transform.Find("Name").gameObject.transform.GetComponent<UILabel>();
+				label.text = _carrotState[i].name;
+				label = pictorial.transform.Find("text").gameObject.transform.GetComponent<UILabel>();
+				label.text = _carrotState[i].comment;
+				label = pictorial.transform.Find("total").gameObject.transform.GetComponent<UILabel>();
+				label.text = getTotalTarget(i);
 			}
 		}
 		PlayerPrefs.Save();
@@ -451,11 +447,11 @@ public class Game02Controller : MonoBehaviour {
 		}
 		
 		if( b > 0 ){
-			return string.Empty + b + "," + a.ToString("000") + "," + k.ToString("000") + "本";
+			return b + "," + a.ToString("000") + "," + k.ToString("000") + "本";
 		}else if( a > 0){
-			return string.Empty + a + "," + k.ToString("000") + "本";
+			return a + "," + k.ToString("000") + "本";
 		}
-		return string.Empty + k + "本";
+		return k + "本";
 	}
 
     //ゲーム遷移
@@ -585,9 +581,8 @@ public class Game02Controller : MonoBehaviour {
                 else
                 {
                     ChangeTitle();
-                    float f3 = UnityEngine.Random.value;
                     // The GameFeat popup appears on roughly one title return in five.
-                    if (f3 < 0.2f)
+                    if (UnityEngine.Random.value < 0.2f)
                     {
                          try
                         {
