@@ -591,7 +591,7 @@ public class FieldController : MonoBehaviour
             sp_pouch.spriteName = "tane_fukuro_nomal_a";
         else
             sp_pouch.spriteName = "tane_fukuro_rea_a";
-        go_pouch.transform.eulerAngles = new Vector3(0, 0, 0);
+        go_pouch.transform.eulerAngles = Vector3.zero;
         StartCoroutine(this.tweenRotateObj(go_pouch, new Vector3(0, 0, 40), 0.5f, 0.0f, 0));
         // タネ
         go_seed.SetActive(true);
@@ -1006,7 +1006,7 @@ public class FieldController : MonoBehaviour
         }
 
         // 本体を伸ばす
-        int addh = 2 * (int)((float)this.go_target.transform.localPosition.y - 2f);
+        int addh = 2 * (int)(this.go_target.transform.localPosition.y - 2f);
         int h_from = this.uw_body.height;
         int h_to = 150 + addh;
         // Target 10 makes the body shorter by 100 instead of stretching it.
@@ -1090,7 +1090,7 @@ public class FieldController : MonoBehaviour
         float time_tween = 1f;
         GameObject label = Instantiate(makeobj) as GameObject;
         label.transform.parent = this.gameObject.transform;
-        label.transform.localScale = new Vector3(1f, 1f, 1f);
+        label.transform.localScale = Vector3.one;
         label.transform.localRotation = Quaternion.Euler(0, 0, 0);
         label.transform.localPosition = new Vector3(baseobj.transform.localPosition.x, baseobj.transform.localPosition.y + 70f, 0f);
         UISprite sprite = label.transform.GetComponent<UISprite>();
@@ -1203,13 +1203,12 @@ public class FieldController : MonoBehaviour
         // 通常のデータ取る時
         if (num_targetid == 1)
         {
-            bool ob = true;
+            bool rare = true;
             if (this.num_seedrarity == 0)
             {
-                ob = false;
+                rare = false;
             }
-            int id = gl.getTargetID(time_sprout, season_plant, gc.nowseason, ob);
-            num_targetid = id;
+            num_targetid = gl.getTargetID(time_sprout, season_plant, gc.nowseason, rare);
         }
 
         return num_targetid;

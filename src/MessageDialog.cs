@@ -184,7 +184,7 @@ public class MessageDialog : MonoBehaviour
 		imgobj.name = "imgobj";
 		// Setting transform.parent keeps the world scale, so the local scale is reset to 1 after
 		// parenting.
-		imgobj.transform.localScale = new Vector3(1f, 1f, 1f);
+		imgobj.transform.localScale = Vector3.one;
 		imgobj.transform.localPosition = objpos;
 
 		// 図鑑閉じるボタンの関数設定
