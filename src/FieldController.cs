@@ -4,14 +4,14 @@ using System.Collections;
 public class FieldController : MonoBehaviour
 {
     /// <summary>
-    /// 스크립트
+    /// スクリプト
     /// </summary>
     [SerializeField] private Game2LoadData gl;
 
     [SerializeField] private Game2Controller gc;
 
     /// <summary>
-    /// 각종 번호
+    /// 各種番号
     /// </summary>
     [SerializeField] private PLANTSTATE state;
 
@@ -28,7 +28,7 @@ public class FieldController : MonoBehaviour
     [SerializeField] private int num_point;
 
     /// <summary>
-    /// 위치
+    /// 位置
     /// </summary>
     [SerializeField] private Vector3 pos_targetinitdef = new Vector3(0, -24, 0);
 
