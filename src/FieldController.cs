@@ -1023,7 +1023,7 @@ public class FieldController : MonoBehaviour
             {
                 break;
             }
-            this.uw_body.height = (int)((float)h_from + (float)(h_to - h_from) * time_elapsed / time_tween);
+            this.uw_body.height = (int)(h_from + (h_to - h_from) * time_elapsed / time_tween);
             yield return 0;
         }
         this.uw_body.height = h_to;
@@ -1048,7 +1048,7 @@ public class FieldController : MonoBehaviour
             {
                 break;
             }
-            this.uw_body.height = (int)((float)h_from + (float)(h_to - h_from) * time_elapsed / time_tween);
+            this.uw_body.height = (int)(h_from + (h_to - h_from) * time_elapsed / time_tween);
             float posy = posy_from + (posy_to - posy_from) * time_elapsed / time_tween;
             this.go_body.transform.localPosition = new Vector3(this.go_body.transform.localPosition.x, posy, this.go_body.transform.localPosition.z);
             yield return 0;
